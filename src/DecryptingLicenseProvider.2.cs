@@ -27,7 +27,7 @@ namespace LicenseDecryption
           {
             // The identifier is hashed as UTF-16LE text, and only bytes 3 and 11 of the 16-byte
             // MD5 are used. Changing the encoding or the indices changes every key built before.
-            byte[] firstHash = md5.ComputeHash(Encoding.Unicode.GetBytes(e4SvNdXEo()));
+            byte[] firstHash = md5.ComputeHash(Encoding.Unicode.GetBytes(GetHardwareId1()));
             key = firstHash[3].ToString(ProcessMemoryPatching.StringLookup.ProcessPatcher.DecryptString(4770)); key += firstHash[11].ToString(ProcessMemoryPatching.StringLookup.ProcessPatcher.DecryptString(4778)) + ProcessMemoryPatching.StringLookup.ProcessPatcher.DecryptString(4786);
           }
           else
@@ -36,7 +36,7 @@ namespace LicenseDecryption
           }
           if (useSecondId)
           {
-            byte[] secondHash = md5.ComputeHash(Encoding.Unicode.GetBytes(eWZtLLIQy()));
+            byte[] secondHash = md5.ComputeHash(Encoding.Unicode.GetBytes(GetHardwareId2()));
             key += secondHash[3].ToString(ProcessMemoryPatching.StringLookup.ProcessPatcher.DecryptString(4806)); key += secondHash[11].ToString(ProcessMemoryPatching.StringLookup.ProcessPatcher.DecryptString(4814)) + ProcessMemoryPatching.StringLookup.ProcessPatcher.DecryptString(4822);
           }
           else
@@ -49,7 +49,7 @@ namespace LicenseDecryption
           
           if (useThirdId)
           {
-            byte[] thirdHash = md5.ComputeHash(Encoding.Unicode.GetBytes(eWdqwhpFv()));
+            byte[] thirdHash = md5.ComputeHash(Encoding.Unicode.GetBytes(GetHardwareId3()));
             key += thirdHash[3].ToString(ProcessMemoryPatching.StringLookup.ProcessPatcher.DecryptString(4850)); key += thirdHash[11].ToString(ProcessMemoryPatching.StringLookup.ProcessPatcher.DecryptString(4858)) + ProcessMemoryPatching.StringLookup.ProcessPatcher.DecryptString(4866);
           }
           else
@@ -62,7 +62,7 @@ namespace LicenseDecryption
           
           if (useFourthId)
           {
-            byte[] fourthHash = md5.ComputeHash(Encoding.Unicode.GetBytes(eRlkOfUWZ()));
+            byte[] fourthHash = md5.ComputeHash(Encoding.Unicode.GetBytes(GetHardwareId4()));
             key += fourthHash[3].ToString(ProcessMemoryPatching.StringLookup.ProcessPatcher.DecryptString(4894)); key += fourthHash[11].ToString(ProcessMemoryPatching.StringLookup.ProcessPatcher.DecryptString(4902)) + ProcessMemoryPatching.StringLookup.ProcessPatcher.DecryptString(4910);
           }
           else
@@ -73,7 +73,7 @@ namespace LicenseDecryption
           
           if (useFifthId)
           {
-            byte[] fifthHash = md5.ComputeHash(Encoding.Unicode.GetBytes(eU2ypCEPd()));
+            byte[] fifthHash = md5.ComputeHash(Encoding.Unicode.GetBytes(GetHardwareId5()));
             key += fifthHash[3].ToString(ProcessMemoryPatching.StringLookup.ProcessPatcher.DecryptString(4938)); key += fifthHash[11].ToString(ProcessMemoryPatching.StringLookup.ProcessPatcher.DecryptString(4946)) + ProcessMemoryPatching.StringLookup.ProcessPatcher.DecryptString(4954);
           }
           else
@@ -85,7 +85,7 @@ namespace LicenseDecryption
           // The last segment appends no suffix.
           if (useSixthId)
           {
-            byte[] sixthHash = md5.ComputeHash(Encoding.Unicode.GetBytes(ernPMU8wp()));
+            byte[] sixthHash = md5.ComputeHash(Encoding.Unicode.GetBytes(GetHardwareId6()));
             key += sixthHash[3].ToString(ProcessMemoryPatching.StringLookup.ProcessPatcher.DecryptString(4982)); key += sixthHash[11].ToString(ProcessMemoryPatching.StringLookup.ProcessPatcher.DecryptString(4990));
           }
           else

@@ -2,7 +2,9 @@ using System;
 using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.IO;
+using System.Net.NetworkInformation;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Security.Cryptography;
 using System.Text;
 using System.Windows.Forms;
@@ -11,6 +13,47 @@ namespace LicenseDecryption
 {
 	internal partial class DecryptingLicenseProvider : LicenseProvider
 	{
+		private static bool IsInitialized;
+		private static bool IsInitialized2;
+		private static readonly object LicenseLock = new object ();
+		private static readonly object CacheLock = new object ();
+		private static string cachedEntryPath;
+		private UInt32 randomStateA, randomStateB, randomStateC, randomStateD, lastRandom;
+		private UInt32 bitBuffer = 1;
+		private const UInt32 Bit31 = 0x80000000;
+		private const UInt32 SeedConstantA = 362436069;
+		private const UInt32 SeedConstantB = 521288629;
+		private const UInt32 SeedConstantC = 88675123;
+		private const double RandomScale31 = 1.0 / (int.MaxValue + 1.0);
+		private const double RandomScale32 = 1.0 / (uint.MaxValue + 1.0);
+		[DllImport ("kernel32.dll")]
+		private static extern int GetModuleFileName (IntPtr e, StringBuilder r, int s);
+		/// <summary>
+		/// Valid when the licence file, trimmed, holds the MD5 of this machine's key and, where z is
+		/// given, some loaded assembly carries z with the value y.
+		/// </summary>
+		private License ValidateLicense (LicenseContext e, Type r, object s, bool t, bool u, bool v, bool w, string x, string y, Type z, bool aa, bool ab, bool ac)
+		{
+		string ad = ComputeLicenseKey (u, v, w, aa, ab, ac);
+		string ae = BuildContextLicensePath (x);
+		if (!File.Exists (ae)) { ae = BuildTempLicensePath (x); }
+		if (File.Exists (ae) && File.ReadAllText (ae).Trim () == ComputeMd5Hex (ad) && (z == null || AnyAssemblyHasAttributeValue (z, y))) { return new ProviderLicense (this, ad); }
+		if (t) { throw new LicenseException (r, s); }
+		return null;
+		}
+		internal static string GetHardwareId1 () { return Environment.MachineName; }
+		internal static string GetHardwareId2 () { return Environment.ProcessorCount.ToString (); }
+		internal static string GetHardwareId3 ()
+		{
+		foreach (NetworkInterface e in NetworkInterface.GetAllNetworkInterfaces ())
+		{
+		if (e.NetworkInterfaceType != NetworkInterfaceType.Loopback) { return e.GetPhysicalAddress ().ToString (); }
+		}
+		return "";
+		}
+		internal static string GetHardwareId4 () { return Environment.OSVersion.ToString (); }
+		internal static string GetHardwareId5 () { return Environment.UserDomainName; }
+		internal static string GetHardwareId6 () { return Environment.UserName; }
 		public override License GetLicense(LicenseContext e, Type r, object s, bool t)
 		{
 		// A nested GetLicense call made while validation is running gets a license with an empty
@@ -19,9 +62,12 @@ namespace LicenseDecryption
 		IsInitialized = true;
 		lock (LicenseLock)
 		{
+		try
+		{
 		License u = ValidateLicense(e, r, s, t, false, false, false, "", "", null, false, false, false);
-		IsInitialized = false;
 		return u;
+		}
+		finally { IsInitialized = false; }
 		}
 		}
 		internal static void ValidateLicenseOnce()
