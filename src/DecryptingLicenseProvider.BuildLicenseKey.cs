@@ -4,8 +4,6 @@ using System.Text;
 
 namespace LicenseDecryption
 {
-  #region Helper Classes
-
   internal partial class DecryptingLicenseProvider : LicenseProvider
   {
     #region BuildLicenseKey
@@ -99,5 +97,4 @@ namespace LicenseDecryption
     }
     #endregion BuildLicenseKey
   }
-  #endregion Helper Classes
 }
