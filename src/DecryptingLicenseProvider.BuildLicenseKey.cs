@@ -18,8 +18,7 @@ namespace LicenseDecryption
       lock (CacheLock)
       {
           string key = "";
-          MD5 md5;
-          md5 = new MD5CryptoServiceProvider();
+          MD5 md5 = new MD5CryptoServiceProvider();
           // The first segment assigns rather than appends, so each call starts a new key.
           if (useFirstId)
           {

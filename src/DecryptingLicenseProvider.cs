@@ -134,9 +134,9 @@ namespace LicenseDecryption
 		randomStateB = randomStateC;
 		randomStateC = randomStateD;
 		randomStateD = randomStateD ^ (randomStateD >> 19) ^ (e ^ (e >> 8));
-		UInt32 r = (UInt32) (randomStateD & 0x7FFFFFFF);
-		// Redraws on 0x7FFFFFFF, so the result lies in 0 to 0x7FFFFFFE.
-		if (r == 0x7FFFFFFF) return NextIntExcludingMax();
+		UInt32 r = randomStateD & int.MaxValue;
+		// Redraws on int.MaxValue, so the result lies in 0 to int.MaxValue - 1.
+		if (r == int.MaxValue) return NextIntExcludingMax();
 		return (int) r;
 		}
 		internal int NextIntBelow (int e)
@@ -147,7 +147,7 @@ namespace LicenseDecryption
 		randomStateA = randomStateB;
 		randomStateB = randomStateC;
 		randomStateC = randomStateD;		
-		UInt32 s = (UInt32) (int.MaxValue & (int) (randomStateD = randomStateD ^ (randomStateD >> 19) ^ (r ^ (r >> 8))));
+		UInt32 s = int.MaxValue & (randomStateD = randomStateD ^ (randomStateD >> 19) ^ (r ^ (r >> 8)));
 		return (int) (RandomScale31 * s * e);
 		}
 
@@ -167,7 +167,7 @@ namespace LicenseDecryption
 		// A negative t means r - e overflowed Int32. The span is taken as a long and scaled from
 		// the full 32-bit draw with RandomScale32.
 		if (t < 0) { return e + (int) (RandomScale32 * (randomStateD = randomStateD ^ (randomStateD >> 19) ^ (s ^ (s >> 8)))*(r-(long) e)); }
-		UInt32 u = (UInt32) (int.MaxValue & (int) (randomStateD = randomStateD ^ (randomStateD >> 19) ^ (s ^ (s >> 8))));
+		UInt32 u = int.MaxValue & (randomStateD = randomStateD ^ (randomStateD >> 19) ^ (s ^ (s >> 8)));
 		return e + (int) (RandomScale31 * u * t);
 		}
 		internal double NextDouble ()
@@ -176,7 +176,7 @@ namespace LicenseDecryption
 		randomStateA = randomStateB;
 		randomStateB = randomStateC;
 		randomStateC = randomStateD;		
-		UInt32 r = (UInt32) (int.MaxValue & (int) (randomStateD = randomStateD ^ (randomStateD >> 19) ^ (e ^ (e >> 8))));
+		UInt32 r = int.MaxValue & (randomStateD = randomStateD ^ (randomStateD >> 19) ^ (e ^ (e >> 8)));
 		return RandomScale31 * r;
 		}
 		internal void NextBytes2 (byte[] e)
