@@ -19,7 +19,7 @@ namespace LicenseDecryption
 		private static readonly object CacheLock = new object ();
 		private static string cachedEntryPath;
 		private UInt32 randomStateA, randomStateB, randomStateC, randomStateD, lastRandom;
-		private UInt32 bitBuffer = 1;
+		private UInt32 bitMask = 1;
 		private const UInt32 Bit31 = 0x80000000;
 		private const UInt32 SeedConstantA = 362436069;
 		private const UInt32 SeedConstantB = 521288629;
@@ -246,11 +246,11 @@ namespace LicenseDecryption
 		}
 		internal bool NextBoolean ()
 		{
-		// A bitBuffer of 1 means the buffered bits are used up, so a new 32-bit word is drawn and
+		// A bitMask of 1 means the buffered bits are used up, so a new 32-bit word is drawn and
 		// the mask restarts at Bit31. Each later call shifts the mask right one bit and returns
 		// true when that bit is clear.
-		if (bitBuffer == 1) { UInt32 e = randomStateA ^ (randomStateA << 11); randomStateA = randomStateB; randomStateB = randomStateC; randomStateC = randomStateD; lastRandom = randomStateD = randomStateD ^ (randomStateD >> 19) ^ (e ^ (e >> 8)); bitBuffer = Bit31; return ((lastRandom & bitBuffer) == 0); }
-		return ((lastRandom & (bitBuffer = (bitBuffer >> 1))) == 0);
+		if (bitMask == 1) { UInt32 e = randomStateA ^ (randomStateA << 11); randomStateA = randomStateB; randomStateB = randomStateC; randomStateC = randomStateD; lastRandom = randomStateD = randomStateD ^ (randomStateD >> 19) ^ (e ^ (e >> 8)); bitMask = Bit31; return ((lastRandom & bitMask) == 0); }
+		return ((lastRandom & (bitMask = (bitMask >> 1))) == 0);
 		}
 		private void DoNothing()
 		{
